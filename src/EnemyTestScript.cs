@@ -79,7 +79,7 @@ public class EnemyTestScript : MonoBehaviour {
 
 
             // Increments CURRENT_STAGE and passes the new value in one expression.
-            Test_Stage_Camera.Instance.StartGameForStage(Constants.CURRENT_STAGE = Constants.CURRENT_STAGE +1);
+            Test_Stage_Camera.Instance.ClearStage(Constants.CURRENT_STAGE = Constants.CURRENT_STAGE +1);
 
             if (this.gameObject != null)
             {
@@ -151,7 +151,7 @@ public class EnemyTestScript : MonoBehaviour {
         Constants.CURRENT_STAGE++;
         yield return new WaitForSeconds(0.5f); 
 
-        Stage_Camera.Instance.ClearStage(Constants.CURRENT_STAGE);
+        Test_Stage_Camera.Instance.ClearStage(Constants.CURRENT_STAGE);
         yield return new WaitForSeconds(3.2f);
 
        

@@ -45,7 +45,7 @@ public class Shot : MonoBehaviour {
             temp_poi.y = 21.63f;
         }
 
-        if (!Enemy.isCurrentStageCleared && !Stage_Camera.isStageStringExist)
+        if (!EnemyTestScript.isCurrentStageCleared && !Test_Stage_Camera.isStageStringExist)
         {
             // The camera follows the shot only during play: not after a clear, and not while the
             // stage title is showing.
@@ -71,7 +71,7 @@ public class Shot : MonoBehaviour {
 
             UI_Shot_Target.isAttacking = false;
 
-            if (!Enemy.isCurrentStageCleared && !Stage_Camera.isStageStringExist)
+            if (!EnemyTestScript.isCurrentStageCleared && !Test_Stage_Camera.isStageStringExist)
             {
                 UI_Timer_Text.Instance.reStartTimer();
             }

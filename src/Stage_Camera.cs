@@ -27,8 +27,8 @@ public class PrevStageButton : MonoBehaviour
 
     void OnClick()
     {
-
-       
+        // Only changes the counter, as NextStageButton does.
+        Constants.CURRENT_STAGE--;
     }
 
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using UnityEngine.SceneManagement;
 
 
 /* 
@@ -40,6 +41,7 @@ public class Test_Stage_Camera : MonoBehaviour {
     void Start () {
 
         Constants.isGameStarted = false;
+        Constants.CURRENT_STAGE = 1;
         result = Constants.getPathArray();
 
         stageString.SetActive(false);
@@ -52,7 +54,7 @@ public class Test_Stage_Camera : MonoBehaviour {
 
         Debug.Log("StartGame() Current Stage : " + Constants.CURRENT_STAGE);
 
-        Enemy.isCurrentStageCleared = false;
+        EnemyTestScript.isCurrentStageCleared = false;
 
 		// 문자 표시 
 		stageString.SetActive(true);
@@ -86,6 +88,21 @@ public class Test_Stage_Camera : MonoBehaviour {
 
 
 	}
+
+    /// <summary>
+    /// Called when a stage ends with the next stage's number: past FINAL_STAGE the run ends on the
+    /// main menu, else that stage starts with the timer from 0.
+    /// </summary>
+    public void ClearStage(int stage){
+
+        if (stage > Constants.FINAL_STAGE) {
+            SceneManager.LoadScene("main_scene");
+            return;
+        }
+
+        StartGameForStage(stage);
+        UI_Timer_Text.Instance.reStartTimer();
+    }
 
 	// Update is called once per frame
 	void Update () {
@@ -124,6 +141,7 @@ public class Test_Stage_Camera : MonoBehaviour {
 		yield return new WaitForSeconds (1.5f);
 
 		stageString.SetActive (false);
+		isStageStringExist = false;
 
 
 	}
