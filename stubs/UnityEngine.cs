@@ -293,13 +293,15 @@ namespace UnityEngine {
 			}
 		}
 
-		public static void Frame() {
+		// The host's input of this frame (a tap on a button, the app's pause) comes after Start.
+		public static void Frame(Action input = null) {
 			foreach (GameObject go in Live())
 				foreach (Component component in go.components.ToArray())
 					if (component is MonoBehaviour behaviour && !behaviour.started) {
 						behaviour.started = true;
 						Send(behaviour, "Start");
 					}
+			input?.Invoke();
 			foreach (GameObject go in Live())
 				foreach (Component component in go.components.ToArray()) Send(component, "Update");
 			foreach (var entry in routines.ToArray())
