@@ -337,6 +337,7 @@ namespace UnityEngine {
 		}
 
 		static void Remove(GameObject go) {
+			if (go.activeInHierarchy) go.SendMessage("OnDisable");
 			go.destroyed = true;
 			go.components.ForEach(component => component.destroyed = true);
 			scene.Remove(go);
