@@ -96,7 +96,7 @@ namespace UnityEngine {
 		public static bool GetKey(KeyCode code) => key == code;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, OSXPlayer, LinuxPlayer }
+	public enum RuntimePlatform { Android, IPhonePlayer }
 	public enum SystemLanguage { English, Korean }
 
 	public static class Application {
