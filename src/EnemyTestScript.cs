@@ -100,7 +100,7 @@ public class EnemyTestScript : MonoBehaviour {
 
 
 	public void playEnemyMovingAgain(){
-		HOTween.Play (this.gameObject);
+		HOTween.Play (this.gameObject.transform);
 	}
 
 

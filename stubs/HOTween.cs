@@ -88,10 +88,10 @@ namespace Holoville.HOTween {
 
 		public static void Pause() { tweens.ForEach(tweener => tweener.paused = true); }
 
-		// A GameObject covers its transform's tweens.
+		// Resumes the tweens whose target is p_target.
 		public static void Play(object p_target) {
 			foreach (Tweener tweener in tweens)
-				if (tweener.target == p_target || p_target is GameObject go && tweener.target == (object)go.transform) tweener.paused = false;
+				if (tweener.target == p_target) tweener.paused = false;
 		}
 	}
 
