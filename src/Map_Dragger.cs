@@ -147,10 +147,10 @@ public class Map_Dragger : MonoBehaviour {
 			// if ratio is larger than 1 or 0, ratio has to be set again. 
 
 
-			if(dragger_height * Camera.main.orthographicSize <= transform.position.x){
+			if(Screen.width - rt.rect.width/2 <= transform.position.x){
 				x_ratio_for_mainmap = 1;
 			}
-			if(minimap_up_border - dragger_height/2 >= transform.position.y){
+			if(minimap_up_border - dragger_height/2 <= transform.position.y){
 				y_ratio_for_mainmap = 1;
 			}
 
