@@ -40,7 +40,7 @@ public class Path_Array{
 	void Shuffle<T>( List<T> list)
 	{
 
-		System.Random rnd = new System.Random();;
+		System.Random rnd = new System.Random();
 		int n = list.Count;
 
 		// In-place swap shuffle; a list with 0 or 1 item is left unchanged.

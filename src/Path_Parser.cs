@@ -16,7 +16,7 @@ public class Path_Parser : MonoBehaviour {
 
 		// Resources.Load returns null when no "paths" asset is found. Either way the returned list
 		// holds one node, (1, 2).
-		TextAsset textAsset =  (TextAsset)Resources.Load("paths", typeof(TextAsset)) as TextAsset ;
+		TextAsset textAsset =  Resources.Load("paths", typeof(TextAsset)) as TextAsset ;
 		if (textAsset != null) {
 			Debug.Log ("paths xml read ok"); 
 			XmlDocument doc= new XmlDocument();
