@@ -82,7 +82,7 @@ public class Test_Stage_Camera : MonoBehaviour {
 
 		// 본래 enemy가 있었던 첫위치에서 하나 더 생성되는 것과 같음
 		 
-		enemy = Instantiate(enemyObject, initialPosition, Quaternion.identity) as GameObject;
+		enemy = Instantiate(enemyObject, initialPosition, Quaternion.identity);
 
 		prev_stage = stage;
 

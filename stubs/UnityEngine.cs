@@ -146,8 +146,8 @@ namespace UnityEngine {
 
 		// Copies a GameObject and its components; their references to the original or its
 		// components point at the copy's.
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			GameObject source = (GameObject)original;
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
+			GameObject source = original as GameObject;
 			GameObject copy = new GameObject(source.name + "(Clone)");
 			Dictionary<object, object> copies = new Dictionary<object, object> { { source, copy } };
 			copy.components.Clear();
@@ -164,7 +164,7 @@ namespace UnityEngine {
 			copy.transform.position = position;
 			foreach (Component clone in copy.components.ToArray())
 				Engine.Send(clone, "Awake");
-			return copy;
+			return copy as T;
 		}
 	}
 
